@@ -1,0 +1,15 @@
+using GooglePlayGames.Native;
+using GooglePlayGames.Native.PInvoke;
+
+namespace Com.Google.Android.Gms.Common.Api
+{
+    public interface Result
+    {
+        Status getStatus();
+    }
+
+    public interface ResultCallback<R> where R : Result
+    {
+        void onResult(R result);
+    }
+}

@@ -1,0 +1,7 @@
+namespace DestroyIt
+{
+    public interface Damage
+    {
+        int DamageAmount { get; set; }
+    }
+}
