@@ -148,12 +148,13 @@ public enum AdsPageType
 
 public enum GTARewardType
 {
-	NoVideo,
+	none,
 	videoRewardCoins,
 	videoRewardCoinsDouble,
 	unlockWeapon,
 	unlockmissions,
-	fullhealthresume
+	fullhealthresume,
+	lcDoubleCoins
 }
 
 public enum ShareType

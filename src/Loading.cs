@@ -10,6 +10,7 @@ public class Loading : MonoBehaviour
         loadingTxt.SetActive(false);
         // The loading text appears only if loading lasts longer than one second.
         Invoke("showloading", 1f);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(StaticVariables.str_SceneToLoad);
     }
 
     void showloading()

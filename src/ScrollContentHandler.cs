@@ -21,14 +21,13 @@ public class ScrollContentHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Shifts the content so the level at index unlockedLvls - 1 sits at the scroll view's origin;
-    /// unlockedLvls must be at least 1 or the index is out of range.
+    /// Shifts the content so the newest unlocked level sits at the scroll view's origin.
     /// </summary>
     public void Set_ScrollOnPosition()
     {
         Canvas.ForceUpdateCanvases();
 
         _contentRect.anchoredPosition = (Vector2)_scrRect.transform.InverseTransformPoint(_contentRect.position)
-            - (Vector2)_scrRect.transform.InverseTransformPoint(mg_Levelobj[unlockedLvls-1].transform.position);
+            - (Vector2)_scrRect.transform.InverseTransformPoint(mg_Levelobj[StaticVariables.iUnlockLevels-1].transform.position);
     }
 }

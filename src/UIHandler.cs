@@ -311,7 +311,7 @@ public class UIHandler : MonoBehaviour
         {
             switch (LevelData.Instance.mLvlMode)
             {
-                case eLEVELMODE.DMG:
+                case eLEVELMODE.Damage:
                     this._carHitParent.SetActive(false);
                     break;
                 case eLEVELMODE.CarHit:
@@ -348,7 +348,7 @@ public class UIHandler : MonoBehaviour
                 this.CallLevelComplete();
             }
         }
-        else if (LevelData.Instance.mLvlMode == eLEVELMODE.DMG)
+        else if (LevelData.Instance.mLvlMode == eLEVELMODE.Damage)
         {
             if (this._damagedVal >= LevelData.Instance._damageRequired)
             {
@@ -428,7 +428,7 @@ public class UIHandler : MonoBehaviour
 
     public void OnHittingAI()
     {
-        if (LevelData.Instance.mLvlMode == eLEVELMODE.DMG)
+        if (LevelData.Instance.mLvlMode == eLEVELMODE.Damage)
         {
             return;
         }
