@@ -17,8 +17,9 @@ public static class Scenes
     public static void Boot(string prefsFile = null)
     {
         Engine.Reset();
-        if (prefsFile != null)
-            PlayerPrefs.FilePath = prefsFile;
+        string prefs = prefsFile ?? Environment.GetEnvironmentVariable("PLAYERPREFS");
+        if (!string.IsNullOrEmpty(prefs))
+            PlayerPrefs.FilePath = Path.GetFullPath(prefs);
         Directory.SetCurrentDirectory(AppContext.BaseDirectory);
         string installed = Environment.GetEnvironmentVariable("ANDROID_INSTALLED");
         if (!string.IsNullOrEmpty(installed))
@@ -90,16 +91,15 @@ public static class Scenes
         return Obj(name, parent, active).AddComponent<Image>();
     }
 
-    static GameObject Btn(string name, GameObject parent, UnityAction onClick, bool active = true)
+    static GameObject Btn(string name, GameObject parent, UnityAction onClick)
     {
-        GameObject go = Img(name, parent, active).gameObject;
+        GameObject go = Img(name, parent).gameObject;
         Button b = go.AddComponent<Button>();
         if (onClick != null)
             b.onClick.AddListener(onClick);
         return go;
     }
 
-    // A button whose listener is a method of a component on it.
     static T Btn<T>(string name, GameObject parent, Func<T, UnityAction> onClick) where T : Component
     {
         GameObject go = Btn(name, parent, null);
@@ -108,7 +108,6 @@ public static class Scenes
         return c;
     }
 
-    // Buttons that hand their own name to a page handler's OnButtonClick.
     static GameObject[] Buttons(GameObject page, Action<string> click, params string[] names)
     {
         GameObject[] made = new GameObject[names.Length];
@@ -129,10 +128,9 @@ public static class Scenes
         return r;
     }
 
-    // A page that fades in and scales its title in, by PopUpAnimationHandler.
-    static GameObject Page(string name, GameObject parent, string title, bool active = false)
+    static GameObject Page(string name, GameObject parent, string title)
     {
-        GameObject page = Obj(name, parent, active);
+        GameObject page = Obj(name, parent, false);
         PopUpAnimationHandler anim = page.AddComponent<PopUpAnimationHandler>();
         anim.obj_CenterFade = page.AddComponent<CanvasGroup>();
         anim.ScaleObjs = new GameObject[] { Label("Title", page, title).gameObject };
@@ -206,7 +204,6 @@ public static class Scenes
         return panel.AddComponent<Image>();
     }
 
-    // The coins (plus opens the store), free coins, gift and back bar of the menu and the garage; returns Back.
     static GameObject TopBar(GameObject root, Action<string> click, string plus, out GameObject plusBtn, out GameObject free, out GameObject gift)
     {
         GameObject bar = Obj("TopBar", root);
@@ -220,7 +217,6 @@ public static class Scenes
         return b[2];
     }
 
-    // The store page's buttons (Levels, Vehicles, All, NoAds, Back) with their price labels.
     static GameObject[] StorePage(GameObject store, Action<string> click)
     {
         GameObject[] b = Buttons(store, click, "Levels", "Vehicles", "All", "NoAds", "Back");
@@ -253,7 +249,6 @@ public static class Scenes
         slide.obj_Title = title;
         slide.obj_Buttons = b[0];
         GameObject logo = Obj("Logo", menu);
-        logo.AddComponent<BoxCollider>();
         logo.AddComponent<Renderer>();
         HoverEffect hover = logo.AddComponent<HoverEffect>();
         hover.NormalTexxture = new Texture2D(2, 2);

@@ -9,7 +9,6 @@ namespace GooglePlayGames
     public class PlayGamesPlatform : ISocialPlatform
     {
         static PlayGamesPlatform instance;
-        static ISocialPlatform before;
 
         public static bool DebugLogEnabled { get; set; }
 
@@ -21,14 +20,10 @@ namespace GooglePlayGames
             Engine.OnReset += Reset;
         }
 
+        // Engine.Reset puts Social.Active back to the local platform itself.
         static void Reset()
         {
-            if (instance != null && Social.Active == instance)
-            {
-                Social.Active = before;
-            }
             instance = null;
-            before = null;
             DebugLogEnabled = false;
         }
 
@@ -42,11 +37,7 @@ namespace GooglePlayGames
             {
                 instance = new PlayGamesPlatform();
             }
-            if (Social.Active != instance)
-            {
-                before = Social.Active;
-                Social.Active = instance;
-            }
+            Social.Active = instance;
             return instance;
         }
 

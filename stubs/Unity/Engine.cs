@@ -460,7 +460,7 @@ namespace UnityEngine
             List<MethodInfo> list = new List<MethodInfo>();
             for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
             {
-                list.AddRange(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                list.AddRange(t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .Where(m => m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1));
             }
             return methodCache[(type, name)] = list.ToArray();
@@ -509,6 +509,7 @@ namespace UnityEngine
         }
 
         // SendMessage: the named method (any visibility, also inherited) on every component; one argument or none.
+        // An IEnumerator result runs as a coroutine, as Unity does.
         internal static void Send(GameObject go, string name, object value, bool hasValue, bool requireReceiver)
         {
             int receivers = 0;
@@ -524,7 +525,8 @@ namespace UnityEngine
                     continue;
                 receivers++;
                 ParameterInfo[] ps = m.GetParameters();
-                Call(c, m, ps.Length == 0 ? null : new[] { hasValue ? value : ps[0].DefaultValue });
+                if (Call(c, m, ps.Length == 0 ? null : new[] { hasValue ? value : ps[0].DefaultValue }) is IEnumerator routine && c is MonoBehaviour mb)
+                    StartCoroutine(mb, routine, true);
             }
             if (receivers == 0 && requireReceiver)
                 Debug.LogError("SendMessage " + name + " has no receiver!");
