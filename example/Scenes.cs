@@ -397,7 +397,7 @@ public static class Scenes
     static void Loading()
     {
         GameObject root = Obj("LoadingUI");
-        Loading loading = root.AddComponent<Loading>();
+        Loading loading = Obj("Loading").AddComponent<Loading>();
         GameObject bg = Img("Background", root).gameObject;
         Text label = Label("Label", root, "Loading.");
         loading.loadingTxt = label.gameObject;

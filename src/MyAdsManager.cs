@@ -73,7 +73,7 @@ public class MyAdsManager : MonoBehaviour
 
     public void NoAdsSuccess()
     {
-        ExternalInterfaceHandler.Instance.OnReturn(eBUTTON_CALL_STATE.None, string.Empty);
+        ExternalInterfaceHandler.Instance.OnReturn(eBUTTON_CALL_STATE.NoAds, string.Empty);
         ExternalInterfaceHandler.Instance.ShowToastMsg("Congratulations !, Ads Removed Successfully..!!");
     }
 
@@ -83,7 +83,7 @@ public class MyAdsManager : MonoBehaviour
         StaticVariables.iUnlockLevels = StaticVariables.iTotalLevels;
         StaticVariables.strUnlockedUpgrades = StaticVariables.strUnlockedUpgradesRef; // make sure to call before MainMenuManager
         ExternalInterfaceHandler.Instance.ShowToastMsg("Congratulations !, All Levels & Cars Unlocked Successfully..!!");
-        ExternalInterfaceHandler.Instance.OnReturn(eBUTTON_CALL_STATE.None, string.Empty);
+        ExternalInterfaceHandler.Instance.OnReturn(eBUTTON_CALL_STATE.Discount, string.Empty);
     }
 
 
@@ -92,21 +92,21 @@ public class MyAdsManager : MonoBehaviour
     {
         StaticVariables.iUnlockLevels = StaticVariables.iTotalLevels;
         ExternalInterfaceHandler.Instance.ShowToastMsg("Congratulations !, All Levels Unlocked Successfully..!!");
-        ExternalInterfaceHandler.Instance.OnReturn(eBUTTON_CALL_STATE.None, string.Empty);
+        ExternalInterfaceHandler.Instance.OnReturn(eBUTTON_CALL_STATE.UnlockAllLevels, string.Empty);
     }
 
     public void InAppSuccess_Upgrades()
     {
         StaticVariables.strUnlockedUpgrades = StaticVariables.strUnlockedUpgradesRef; // make sure to call before MainMenuManager
         ExternalInterfaceHandler.Instance.ShowToastMsg("Congratulations !, All Cars Unlocked Successfully..!!");
-        ExternalInterfaceHandler.Instance.OnReturn(eBUTTON_CALL_STATE.None, string.Empty);
+        ExternalInterfaceHandler.Instance.OnReturn(eBUTTON_CALL_STATE.UnlockAllUpgrades, string.Empty);
     }
     public void InAppSuccess_All()
     {
         StaticVariables.iUnlockLevels = StaticVariables.iTotalLevels;
         StaticVariables.strUnlockedUpgrades = StaticVariables.strUnlockedUpgradesRef; // make sure to call before MainMenuManager
         ExternalInterfaceHandler.Instance.ShowToastMsg("Congratulations !, All Levels & Cars Unlocked Successfully..!!");
-        ExternalInterfaceHandler.Instance.OnReturn(eBUTTON_CALL_STATE.None, string.Empty);
+        ExternalInterfaceHandler.Instance.OnReturn(eBUTTON_CALL_STATE.UnlockAllLevelsAndUpgrades, string.Empty);
     }
 
 

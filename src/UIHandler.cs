@@ -253,8 +253,8 @@ public class UIHandler : MonoBehaviour
         if (SoundsHandler.Instance) {
             SoundsHandler.Instance.ChangeSoundState();
         }
-        // Waits briefly before refreshing the on/off labels.
-        base.Invoke("checkForSoundButtons", 0.2f);
+        // Refreshed at once: the pause menu has stopped time, so a delayed Invoke would never run.
+        this.checkForSoundButtons();
     }
 
     private void checkForSoundButtons()
