@@ -33,6 +33,8 @@ public abstract class GameTest : IDisposable
         PushNotificator.showInappDiscountFromPush = false;
         GameConfigs2018.fromPromo = false;
         GameConfigs2018.currentRewardDetrails = GTARewardType.none;
+        GameConfigs2018.currentPageType = AdsPageType.none;
+        Zenritro_AdmobManager.needAutoInterstitial = AdsPageType.none;
         Scenes.Boot(prefs);
         Do("wait 2");
     }
