@@ -13,8 +13,6 @@ public class ScrollContentHandler : MonoBehaviour
 
     public GameObject[] mg_Levelobj;
 
-    int unlockedLvls;
-
     void Awake()
     {
         _instance = this;

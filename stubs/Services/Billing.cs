@@ -97,21 +97,6 @@ namespace Prime31
         public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
         public static event Action<string> consumePurchaseFailedEvent;
 
-        static GoogleIABManager()
-        {
-            Engine.OnReset += Reset;
-        }
-
-        static void Reset()
-        {
-            billingSupportedEvent = null;
-            queryInventorySucceededEvent = null;
-            purchaseSucceededEvent = null;
-            purchaseFailedEvent = null;
-            consumePurchaseSucceededEvent = null;
-            consumePurchaseFailedEvent = null;
-        }
-
         internal static void RaiseBillingSupported()
         {
             if (billingSupportedEvent != null) billingSupportedEvent();

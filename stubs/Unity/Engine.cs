@@ -124,11 +124,11 @@ namespace UnityEngine
             return lines;
         }
 
-        // For tests: forget every object and all pending work, and put the static settings back.
+        // For tests: destroy every object (OnDisable, OnDestroy), forget all pending work, and put the static settings back.
         public static void Reset()
         {
             foreach (GameObject go in roots.ToArray())
-                MarkDestroyed(go);
+                DestroyNow(go);
             roots.Clear();
             destroyQueue.Clear();
             invokes.Clear();
