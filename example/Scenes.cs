@@ -447,7 +447,7 @@ public static class Scenes
         LevelData level = Obj("LevelData").AddComponent<LevelData>();
         level.mLvlMode = new eLEVELMODE[] { eLEVELMODE.CarHit, eLEVELMODE.Damage, eLEVELMODE.Combined }[(n - 1) % 3];
         level.iTrashCarCount = 2 + (n - 1) / 3;
-        level._damageRequired = 0.3f + 0.02f * (n - 1);
+        level._damageRequired = (30 + 2 * (n - 1)) / 100f;
         level.isTimerLevel = n % 5 == 0;
         string cars = "Hit " + level.iTrashCarCount + " cars", damage = "Do " + (int)Math.Round(level._damageRequired * 100) + "% damage";
         level._Ins = level.mLvlMode == eLEVELMODE.CarHit ? cars : level.mLvlMode == eLEVELMODE.Damage ? damage : cars + " and " + damage.ToLower();
@@ -486,7 +486,7 @@ public static class Scenes
         Buttons(h.obj_LevelComplete, click, "Retry", "Next", "Home", "MoreGames", "Share", "Free500", "FreeGift", "UnlockCars");
         h.obj_DoubleReward = Page("DoubleReward", ui, "Double Reward");
         h._RewardVal_Double = Label("Reward", h.obj_DoubleReward, "");
-        Btn("Close", h.obj_DoubleReward, () => h.obj_DoubleReward.SetActive(false));
+        Btn("Close", h.obj_DoubleReward, () => h.StartCoroutine(h.CloseDoubleRewards()));
         h.obj_LevelFail = Page("LevelFail", ui, "Level Failed");
         h._damageVal_LF = Label("Damage", h.obj_LevelFail, "");
         h._RewardVal_LF = Label("Reward", h.obj_LevelFail, "");

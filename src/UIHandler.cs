@@ -51,6 +51,8 @@ public class UIHandler : MonoBehaviour
         {
             this.obj_Timer.SetActive(true);
         }
+        if (LevelData.Instance)
+            this.SetTargetMeter(LevelData.Instance._damageRequired);
 
         if (SoundsHandler.Instance) {
             SoundsHandler.Instance.OnChangeBGSound(eBGSoundSource.GamePlay);
@@ -553,6 +555,7 @@ public class UIHandler : MonoBehaviour
         yield return new WaitForSeconds(delay);
 
         this.obj_DoubleReward.SetActive(false);
+        StaticVariables.mGameState = eGameState.LevelWin;
         yield break;
     }
     public IEnumerator ShowLevelFail(float delay = 0f)

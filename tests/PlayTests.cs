@@ -164,6 +164,18 @@ public class PlayTests : GameTest
         Assert.True(Shown("LevelComplete"));
         Assert.Equal("50 %", Text("LevelComplete/Damage"));
         Assert.Equal(2, StaticVariables.iUnlockLevels);
+        // Closing the double-reward page gives the level-complete page its buttons back.
+        Do("send UI ShowDoubleReward", "wait 1", "click DoubleReward/Close", "click LevelComplete/Next", "wait 1");
+        Assert.Equal("UpgradePage", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void TargetMeterMarksTheLevelsDamage()
+    {
+        // Level 2 is a Damage level of 32 %: along a 200-wide bar centred at 0 that is -36.
+        Boot();
+        Do("send DummyLevelSelect OnButtonClick 2", "wait 1", "click TaskPopup/OK");
+        Assert.Equal(-36f, GameObject.Find("TargetMeter/Marker").GetComponent<RectTransform>().anchoredPosition.x);
     }
 
     [Theory]
