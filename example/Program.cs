@@ -1,4 +1,4 @@
-// The start: boots the game, then plays one typed line at a time (click, send, key, wait, show) and prints what a player sees.
+// The start: boots the game, then plays one typed line at a time (click, send, key, wait, push, show) and prints what a player sees.
 using System;
 using System.Globalization;
 using System.IO;
@@ -84,6 +84,15 @@ public static class Player
                     return;
                 }
                 Engine.Wait(s);
+                return;
+            case "push":
+                if (w.Length < 2)
+                {
+                    Console.WriteLine("Usage: push BODY [URL]");
+                    return;
+                }
+                OneSignal.Deliver(new OSNotification { payload = new OSNotificationPayload { body = w[1], launchURL = w.Length > 2 ? w[2] : null } });
+                Engine.Frame();
                 return;
             case "show":
                 foreach (string l in Engine.Describe())

@@ -327,18 +327,7 @@ public static class Scenes
         feedback.feedBackText = Label("FeedbackText", feedback.gameObject, "");
         feedback.Buttons = new Button[] { Btn("Send", feedback.gameObject, feedback.FeedBackNow).GetComponent<Button>(), Btn("Close", feedback.gameObject, feedback.Close).GetComponent<Button>() };
 
-        GameObject giftPopup = Obj("GiftPopup", root);
-        DiscountPopup discount = giftPopup.AddComponent<DiscountPopup>();
-        discount.messageText = Label("Message", giftPopup, "");
-        NewUI social = giftPopup.AddComponent<NewUI>();
-        social.socialAmountsLocal = new List<int> { 1000, 500, 500 };
-        discount.subscribeOffer = Btn("Subscribe", giftPopup, social.Subscribe);
-        discount.likeOffer = Btn("Like", giftPopup, social.LikeGame);
-        discount.followOffer = Btn("Follow", giftPopup, social.Follow);
-        social.allTxts = new Text[] { Label("Label", discount.subscribeOffer, ""), Label("Label", discount.likeOffer, ""), Label("Label", discount.followOffer, "") };
-        Locker("Buy", giftPopup, 5, true);
-        Btn("Close", giftPopup, () => giftPopup.SetActive(false));
-        hideAfterAwake.Add(giftPopup);
+        GiftPopup(root);
 
         WatchVideoPop watch = Obj("WatchVideoPopup", root).AddComponent<WatchVideoPop>();
         watch.descriptionTxt = Label("Description", watch.gameObject, "");
@@ -376,6 +365,22 @@ public static class Scenes
 
         Obj("DummyLevelSelect").AddComponent<DummyLevelSelect>();
         Obj("testAdss").AddComponent<testAdss>().localNotifList = new string[] { "Your cars miss you!", "New crash levels are waiting!", "Collect your daily bonus!" };
+    }
+
+    // The gift popup (DiscountPopup hides itself in Awake); NewUI sits on the scene's UI root, which stays active.
+    static void GiftPopup(GameObject root)
+    {
+        GameObject giftPopup = Obj("GiftPopup", root);
+        DiscountPopup discount = giftPopup.AddComponent<DiscountPopup>();
+        discount.messageText = Label("Message", giftPopup, "");
+        NewUI social = root.AddComponent<NewUI>();
+        social.socialAmountsLocal = new List<int> { 1000, 500, 500 };
+        discount.subscribeOffer = Btn("Subscribe", giftPopup, social.Subscribe);
+        discount.likeOffer = Btn("Like", giftPopup, social.LikeGame);
+        discount.followOffer = Btn("Follow", giftPopup, social.Follow);
+        social.allTxts = new Text[] { Label("Label", discount.subscribeOffer, ""), Label("Label", discount.likeOffer, ""), Label("Label", discount.followOffer, "") };
+        Locker("Buy", giftPopup, 5, true);
+        Btn("Close", giftPopup, () => giftPopup.SetActive(false));
     }
 
     // Tasksetup reads the landscape check button's label even in portrait, so that button stays active outside its hidden popup.
@@ -495,5 +500,6 @@ public static class Scenes
         Rect(h.obj_Scoreanimation, 0, 100);
         h.obj_Scoreanimation.AddComponent<Text>();
         h.obj_Scoreanimation.AddComponent<MoveAndDestroy>();
+        GiftPopup(ui);
     }
 }

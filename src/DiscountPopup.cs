@@ -12,9 +12,16 @@ public class DiscountPopup : MonoBehaviour
 	public GameObject likeOffer;
 	public GameObject followOffer;
 
+	// Registers itself and then hides, as FeedBackPopup does; a push without a link opens it once.
 	void Awake()
 	{
 		Instance = this;
+		gameObject.SetActive(false);
+		if (PushNotificator.showInappDiscountFromPush)
+		{
+			PushNotificator.showInappDiscountFromPush = false;
+			Open(GameConfigs2018.discountMessage);
+		}
 	}
 
 	public void Open(string message)

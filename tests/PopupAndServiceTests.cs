@@ -72,7 +72,8 @@ public class PopupAndServiceTests : GameTest
         Assert.Contains("OpenURL: https://www.youtube.com/user/examplechannel/feed", Printed);
         Assert.False(Shown("GiftPopup/Subscribe"));
         Assert.Equal(0, StaticVariables.iTotalCoins);
-        Do("wait 1");
+        // Closing the popup before the bonus is paid keeps the bonus.
+        Do("click GiftPopup/Close", "wait 1");
         Assert.Equal(1000, StaticVariables.iTotalCoins);
         Boot();
         Do("click FreeGift");
@@ -127,10 +128,12 @@ public class PopupAndServiceTests : GameTest
     {
         Boot();
         Assert.Contains("OneSignal started: YOUR_ONESIGNAL_APP_ID_E", Printed);
-        OneSignal.Deliver(new OSNotification { payload = new OSNotificationPayload { body = "Sale", launchURL = "https://example.com" } });
-        Assert.False(PushNotificator.showInappDiscountFromPush);
-        OneSignal.Deliver(new OSNotification { payload = new OSNotificationPayload { body = "Sale" } });
-        Assert.True(PushNotificator.showInappDiscountFromPush);
+        // A push without a link opens the gift popup at the next menu, once; one with a link opens nothing.
+        Do("push Sale50", "click Menu/Play", "wait 2", "click TopBar/Back", "wait 2");
+        Assert.Equal("Special offer: every level and every car at 50% off!", Text("GiftPopup/Message"));
+        Do("click GiftPopup/Close", "push Sale https://example.com", "click Menu/Play", "wait 2", "click TopBar/Back", "wait 2");
+        Assert.True(Shown("Menu/Play"));
+        Assert.False(Shown("GiftPopup"));
         Do("send Game onRegisteredForPushNotifications tok-42");
         Assert.Equal("tok-42", PushNotificator.PushTag);
     }

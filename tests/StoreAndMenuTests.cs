@@ -314,7 +314,8 @@ public class StoreAndMenuTests : GameTest
     public void GiftPopupDiscountPurchaseUnlocksAll()
     {
         Boot();
-        Do("click TopBar/FreeGift");
+        StartMatch();
+        Do("send UI OnHittingAI", "send UI OnHittingAI", "wait 5", "click LevelComplete/FreeGift");
         Assert.Equal("Special offer: every level and every car at 50% off!", Text("GiftPopup/Message"));
         GoogleIAB.PayForTest(true);
         Do("click GiftPopup/Buy");
