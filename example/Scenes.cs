@@ -25,6 +25,8 @@ public static class Scenes
         if (!string.IsNullOrEmpty(installed))
             foreach (string id in installed.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
                 AndroidJavaObject.InstalledPackages.Add(id);
+        if (int.TryParse(Environment.GetEnvironmentVariable("GRAPHICS_MEMORY"), out int megabytes))
+            SystemInfo.graphicsMemorySize = megabytes;
         SceneManager.Builder = Build;
         roots.Clear();
         Game();
@@ -153,7 +155,7 @@ public static class Scenes
         return new AudioClip { name = name };
     }
 
-    // The persistent object: settings, billing, ads, services, daily bonus, quality, sounds and the exit popup.
+    // The persistent object: settings, the Android helpers, billing, ads, services, daily bonus, quality, sounds and the exit popup.
     static void Game()
     {
         GameObject game = Obj("Game");
@@ -165,6 +167,8 @@ public static class Scenes
             "com.example.carcrash.unlockall", "com.example.carcrash.unlockvehicles.offer", "com.example.carcrash.discount" };
         cfg.inappIds_Buy_OneTimeOnly = new string[] { cfg.inappIds_All[0], cfg.inappIds_All[1], cfg.inappIds_All[2], cfg.inappIds_All[3] };
         game.AddComponent<DontDestroyOnLoad>();
+        game.AddComponent<Zenritro_Utils2018>();
+
         game.AddComponent<CallBAcksVideoInapps>();
         game.AddComponent<Zenritro_IABManager>();
         game.AddComponent<MyAdsManager>();

@@ -234,6 +234,7 @@ public class PlayTests : GameTest
         // Nor does a later interstitial that plays to the end: the reward belonged to that one show.
         Advertisement.NextResult = ShowResult.Finished;
         Assert.True(Zenritro_UnityAdsManager.ShowUnityRewardedAd("video"));
+        Do("wait 0.1");
         Assert.Equal(0, Coins);
     }
 

@@ -251,15 +251,14 @@ public class PopupAndServiceTests : GameTest
     [InlineData(1025, 3, eDEVICEQUALITY.HighEnd)]
     public void QualityFollowsGraphicsMemory(int megabytes, int level, eDEVICEQUALITY quality)
     {
-        Action device = () => SystemInfo.graphicsMemorySize = megabytes;
-        Engine.OnReset += device;
+        Environment.SetEnvironmentVariable("GRAPHICS_MEMORY", "" + megabytes);
         try
         {
             Boot();
         }
         finally
         {
-            Engine.OnReset -= device;
+            Environment.SetEnvironmentVariable("GRAPHICS_MEMORY", null);
         }
         Assert.Equal(level, QualitySettings.GetQualityLevel());
         Assert.Equal(quality, StaticVariables.mDeviceQuality);
@@ -291,8 +290,8 @@ public class PopupAndServiceTests : GameTest
         Assert.False(Zenritro_Utils2018.isGameInstalled("com.example.two"));
         Zenritro_Utils2018.jarToast("Hello");
         Zenritro_Utils2018.jarToast("Testers only", true);
-        Zenritro_Utils2018.ApplicationSendBack();
-        Zenritro_Utils2018.ApplicationQuit();
+        // The Java side calls these on the game's object.
+        Do("send Game ApplicationSendBack", "send Game ApplicationQuit");
         Assert.Contains(Java + "hideExitWebView()", Printed);
         Assert.Contains(Java + "showExitWebView()", Printed);
         Assert.Contains(Java + "showPromoCode(Please Enter Promo Code..!, xyzzyx)", Printed);

@@ -296,15 +296,16 @@ public class StoreAndMenuTests : GameTest
     }
 
     [Theory]
-    [InlineData(ShowResult.Finished, 150)]
-    [InlineData(ShowResult.Skipped, 75)]
+    [InlineData(ShowResult.Finished, 52)]
+    [InlineData(ShowResult.Skipped, 26)]
     public void LevelCompleteCreditsRewardAndSubmitsScore(ShowResult video, int coins)
     {
         Boot();
         StartMatch();
         Advertisement.NextResult = video;
-        Do("send UI GetTotalHitValueOfVehicle 600", "send UI UpdateDamageMeter 150", "send UI OnHittingAI", "send UI OnHittingAI", "wait 5");
+        Do("send UI GetTotalHitValueOfVehicle 100", "send UI UpdateDamageMeter 51", "send UI OnHittingAI", "send UI OnHittingAI", "wait 5");
         Assert.Contains("Unity Ads shown: rewardedVideo", Printed);
+        Assert.Equal("51 %", Text("LevelComplete/Damage"));
         Assert.Equal(coins, StaticVariables.iTotalCoins);
         Assert.Equal("" + coins, Text("LevelComplete/Reward"));
         Assert.Contains("Play Games score reported: " + coins + " to", Printed);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity Ads SDK (UnityEngine.Advertisements); not the real SDK. Showing prints the placement and answers Advertisement.NextResult.
+// Stand-in for the Unity Ads SDK (UnityEngine.Advertisements); not the real SDK. Showing prints the placement and answers Advertisement.NextResult on the next frame.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -56,9 +56,11 @@ namespace UnityEngine.Advertisements
                 Debug.Log("Unity Ads shown: " + placementId);
                 result = NextResult;
             }
+            // A video answers once it has played: on the next frame, after Show has returned.
             if (options != null && options.resultCallback != null)
             {
-                options.resultCallback(result);
+                Action<ShowResult> callback = options.resultCallback;
+                Engine.NextFrame(() => callback(result));
             }
         }
     }

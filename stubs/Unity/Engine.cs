@@ -150,7 +150,7 @@ namespace UnityEngine
             AudioListener.volume = 1f;
             Screen.sleepTimeout = SleepTimeout.SystemSetting;
             SystemInfo.graphicsMemorySize = 1024;
-            QualitySettings.SetQualityLevel(QualitySettings.DefaultLevel);
+            QualitySettings.level = QualitySettings.DefaultLevel;
             OnReset?.Invoke();
         }
 

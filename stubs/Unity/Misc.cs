@@ -42,16 +42,20 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        // Megabytes; settable for tests.
+        // Megabytes; the start sets it from GRAPHICS_MEMORY.
         public static int graphicsMemorySize { get; set; } = 1024;
     }
 
     public static class QualitySettings
     {
         internal const int DefaultLevel = 2;
-        static int level = DefaultLevel;
+        internal static int level = DefaultLevel;
 
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) => level = index;
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true)
+        {
+            level = index;
+            Debug.Log("Quality level set: " + index);
+        }
 
         public static int GetQualityLevel() => level;
     }
