@@ -168,7 +168,6 @@ public static class Scenes
         cfg.inappIds_Buy_OneTimeOnly = new string[] { cfg.inappIds_All[0], cfg.inappIds_All[1], cfg.inappIds_All[2], cfg.inappIds_All[3] };
         game.AddComponent<DontDestroyOnLoad>();
         game.AddComponent<Zenritro_Utils2018>();
-
         game.AddComponent<CallBAcksVideoInapps>();
         game.AddComponent<Zenritro_IABManager>();
         game.AddComponent<MyAdsManager>();
