@@ -32,13 +32,9 @@ namespace UnityEngine
         // A key stored as another type answers the default, as in Unity.
         public static int GetInt(string key, int defaultValue = 0) => Get(key) is int i ? i : defaultValue;
 
-        public static float GetFloat(string key, float defaultValue = 0f) => Get(key) is float f ? f : defaultValue;
-
         public static string GetString(string key, string defaultValue = "") => Get(key) is string s ? s : defaultValue;
 
         public static void SetInt(string key, int value) => Set(key, value);
-
-        public static void SetFloat(string key, float value) => Set(key, value);
 
         public static void SetString(string key, string value) => Set(key, value ?? "");
 
@@ -46,14 +42,7 @@ namespace UnityEngine
 
         public static void DeleteKey(string key) => Set(key, null);
 
-        public static void DeleteAll()
-        {
-            Load();
-            values.Clear();
-            Save();
-        }
-
-        // One line a key: type (i, f or s), key and value, tab separated, with \t \n \r \\ escaped.
+        // One line a key: type (i or s), key and value, tab separated, with \t \n \r \\ escaped.
         public static void Save()
         {
             Load();
@@ -101,16 +90,14 @@ namespace UnityEngine
                 string text = Unescape(parts[2]);
                 if (parts[0] == "i" && int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i))
                     values[key] = i;
-                else if (parts[0] == "f" && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f))
-                    values[key] = f;
                 else if (parts[0] == "s")
                     values[key] = text;
             }
         }
 
-        static string Kind(object v) => v is int ? "i" : v is float ? "f" : "s";
+        static string Kind(object v) => v is int ? "i" : "s";
 
-        static string Format(object v) => v is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(v, CultureInfo.InvariantCulture);
+        static string Format(object v) => Convert.ToString(v, CultureInfo.InvariantCulture);
 
         static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
 
