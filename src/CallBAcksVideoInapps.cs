@@ -125,8 +125,10 @@ public class CallBAcksVideoInapps : MonoBehaviour
 	{
 		Debug.Log("Coins Doubled..!" + coinsDoubled);
 		if (MyAdsManager.Instance)
+		{
 			MyAdsManager.Instance.Add_Coins (coinsDoubled);
-		MyAdsManager.Instance._iFinalRewardInGame = coinsDoubled;
+			MyAdsManager.Instance._iFinalRewardInGame = coinsDoubled;
+		}
 		if (ExternalInterfaceHandler.Instance)
 		{
 			ExternalInterfaceHandler.Instance.OnReturn (eBUTTON_CALL_STATE.AdsState, string.Empty);

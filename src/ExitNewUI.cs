@@ -219,7 +219,8 @@ public class ExitNewUI : MonoBehaviour
 
 			// Uses the full texture with the pivot at the bottom-left. Failed downloads are logged
 			// and never added.
-			allExitImagesAndlinks.Add(new exitImageDetails( Sprite.Create(ww.texture, new Rect(0,0,ww.texture.width,ww.texture.height), new Vector2(0,0)),linkto ));
+			Texture2D tex = ww.texture;
+			allExitImagesAndlinks.Add(new exitImageDetails( Sprite.Create(tex, new Rect(0,0,tex.width,tex.height), new Vector2(0,0)),linkto ));
 
 
 			Debug.Log("all Images in exitimages=" + allExitImagesAndlinks.Count + " linkto="+linkto);
@@ -227,6 +228,7 @@ public class ExitNewUI : MonoBehaviour
 		{
 			Debug.Log("Not Loaded.."+imgg+" reson=" + ww.error);
 		}
+		ww.Dispose();
 	}
 	#endregion
 	

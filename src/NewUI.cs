@@ -27,12 +27,10 @@ public class NewUI : MonoBehaviour
         Instance = this;
 
        
-        // This fills the labels from socialAmountsLocal before the empty-list warning below can
-        // run.
-        HideNewAllUI();
-
         if (socialAmountsLocal == null || socialAmountsLocal.Count == 0)
             Zenritro_Utils2018.jarToast("Pls change socialAmountsLocal in NewUI");
+
+        HideNewAllUI();
     }
 
 

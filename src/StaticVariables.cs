@@ -89,9 +89,9 @@ public static class StaticVariables
     public static bool isTutorialMode = false;
 
     /// <summary>
-    /// The name is kept as it is, but UIHandler checks the key "Instr_Game".
+    /// The key that UIHandler stores once the instructions are confirmed.
     /// </summary>
-    public static string str_InstructionPage = "Ins_Game";
+    public static string str_InstructionPage = "Instr_Game";
 
     public static string str_SceneToLoad = "MenuSceneNew";
 

@@ -357,7 +357,7 @@ public class UIHandler : MonoBehaviour
                 this.CallLevelComplete();
             }
         }
-        else if (LevelData.Instance.mLvlMode == eLEVELMODE.Combined && LevelData.Instance.iTrashCarCount <= this.totalAIHit && this._damagedVal > LevelData.Instance._damageRequired)
+        else if (LevelData.Instance.mLvlMode == eLEVELMODE.Combined && LevelData.Instance.iTrashCarCount <= this.totalAIHit && this._damagedVal >= LevelData.Instance._damageRequired)
         {
             this.CallLevelComplete();
         }

@@ -34,6 +34,8 @@ public class Zenritro_AdmobManager : MonoBehaviour  {
             Debug.Log("loadFullScreen BeforeAd=" + mee.interstitial.IsLoaded());
         }
 		if (mee.interstitial == null|| (mee.interstitial!=null && mee.interstitial.IsLoaded()==false)){
+			if (mee.interstitial != null)
+				mee.interstitial.Destroy();
 			mee.interstitial = new InterstitialAd(adMobID);
 			mee.interstitial.LoadAd(new AdRequest.Builder().Build());
 			mee.interstitial.OnAdOpening += HandleOnAdOpened;
@@ -49,8 +51,9 @@ public class Zenritro_AdmobManager : MonoBehaviour  {
         if (GameConfigs2018.currentPageType != AdsPageType.ingame && needAutoInterstitial != AdsPageType.none)
         {
             Debug.Log("Auto Interstital renlatia..!");
+            AdsPageType pageType = needAutoInterstitial;
             needAutoInterstitial = AdsPageType.none;
-            GameConfigs2018.mee.showRotationAds(GameConfigs2018.currentLevel, needAutoInterstitial,false);
+            GameConfigs2018.mee.showRotationAds(GameConfigs2018.currentLevel, pageType,false);
         }
     }
     private static void HandleOnAdOpened(object sender, System.EventArgs args)

@@ -73,7 +73,7 @@ public class Zenritro_UnityAdsManager : MonoBehaviour
         }
 
         // The result callback reads this flag, so it must be set before Show.
-        if (locationkey == "rewardedVideo")
+        if (locationkey == "rewardedVideo" || locationkey == "rewarded")
         {
             isUnityrewardednow = true;
         }

@@ -87,6 +87,11 @@ public class PlayTests : GameTest
         Do("click WatchVideoPopup/WatchDouble");
         Assert.Equal(1500, Coins);
         Assert.False(Shown("WatchVideoPopup"));
+        // The "rewarded" placement pays as "rewardedVideo" does.
+        GameConfigs2018.currentRewardDetrails = GTARewardType.videoRewardCoins;
+        Assert.True(Zenritro_UnityAdsManager.ShowUnityRewardedAd("rewarded"));
+        Do("wait 0.1");
+        Assert.Equal(2000, Coins);
     }
 
     [Fact]
@@ -255,6 +260,7 @@ public class PlayTests : GameTest
         Assert.False(AdShown);
         Do("wait 0.2");
         Assert.True(AdShown);
+        Assert.Equal(AdsPageType.lf, GameConfigs2018.currentPageType);
         Assert.Equal(AdsPageType.none, Zenritro_AdmobManager.needAutoInterstitial);
     }
 
@@ -274,8 +280,8 @@ public class PlayTests : GameTest
     [Theory]
     [InlineData(eLEVELMODE.CarHit, 0, 2, true)]
     [InlineData(eLEVELMODE.Damage, 300, 0, true)]
-    [InlineData(eLEVELMODE.Combined, 300, 2, false)]
-    [InlineData(eLEVELMODE.Combined, 301, 2, true)]
+    [InlineData(eLEVELMODE.Combined, 299, 2, false)]
+    [InlineData(eLEVELMODE.Combined, 300, 2, true)]
     public void WinByMode(eLEVELMODE mode, int damage, int hits, bool won)
     {
         Crash(Match(1, 1, mode), damage, hits);

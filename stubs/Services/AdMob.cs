@@ -42,6 +42,14 @@ namespace GoogleMobileAds.Api
             return loaded;
         }
 
+        // Drops the ad and its handlers, so a load still pending reports to no one.
+        public void Destroy()
+        {
+            loaded = false;
+            OnAdLoaded = null;
+            OnAdOpening = null;
+        }
+
         public void Show()
         {
             if (!loaded)

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly Task<(byte[] data, string error)> load;
@@ -46,6 +46,11 @@ namespace UnityEngine
                     loaded = PngSize(load.Result.data, out int w, out int h) ? new Texture2D(w, h) { name = url } : new Texture2D(8, 8) { name = url };
                 return loaded;
             }
+        }
+
+        // The data is held only by the finished task, so there is nothing native to release.
+        public void Dispose()
+        {
         }
 
         static (byte[], string) Read(string url)
