@@ -18,7 +18,7 @@ public class UIHandler : MonoBehaviour
         StaticVariables.mGameState = eGameState.None;
         // Applies the saved sound flag on scene start, since AudioListener.volume is not kept
         // between runs.
-        AudioListener.volume = (float)StaticVariables.iSoundStatus;
+        AudioListener.volume = StaticVariables.iSoundStatus;
     }
 
     private void OnEnable()
@@ -44,9 +44,9 @@ public class UIHandler : MonoBehaviour
     {
         StaticVariables.mGameState = eGameState.None;
         // Fades the overlay image out shortly after the scene loads.
-        base.Invoke("FadeOut", 0.15f);
+        Invoke("FadeOut", 0.15f);
         this.checkForSoundButtons();
-        base.StartCoroutine(this.ShowTaskPopUp(0.2f));
+        StartCoroutine(this.ShowTaskPopUp(0.2f));
         if (LevelData.Instance && LevelData.Instance.isTimerLevel)
         {
             this.obj_Timer.SetActive(true);
@@ -144,7 +144,7 @@ public class UIHandler : MonoBehaviour
                 }
                 else if (_btnName == "UnlockCars")
                 {
-                    ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllUpgrades, new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppSuccess));
+                    ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllUpgrades, OnInAppSuccess);
                 }
                 return;
             case eGameState.LevelFailed:
@@ -170,7 +170,7 @@ public class UIHandler : MonoBehaviour
                 }
                 else if (_btnName == "UnlockLevels")
                 {
-                    ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllLevels, new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppSuccess));
+                    ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllLevels, OnInAppSuccess);
                 }
                 return;
             case eGameState.Task:
@@ -247,7 +247,7 @@ public class UIHandler : MonoBehaviour
         Time.timeScale = 1f;
         // Retry from pause goes through the fail screen, which also pays out half the damage
         // points as coins.
-        base.StartCoroutine(this.ShowLevelFail(0.1f));
+        StartCoroutine(this.ShowLevelFail(0.1f));
     }
 
     private void OnSound()
@@ -330,8 +330,7 @@ public class UIHandler : MonoBehaviour
             this.Img_Task.sprite = LevelData.Instance._InsImg;
         }
         UpdateCarTargetText();
-        base.StartCoroutine(this.obj_TaskPopUp.GetComponent<PopUpAnimationHandler>().EntryAnimation(eGameState.Task, 0f));
-        yield break;
+        StartCoroutine(this.obj_TaskPopUp.GetComponent<PopUpAnimationHandler>().EntryAnimation(eGameState.Task, 0f));
     }
 
     /// <summary>
@@ -367,7 +366,7 @@ public class UIHandler : MonoBehaviour
     {
         if (this._InputScr == null)
         {
-            this._InputScr = UnityEngine.Object.FindObjectOfType<VehicleStandardInput>();
+            this._InputScr = FindObjectOfType<VehicleStandardInput>();
         }
         // isTouchEnable is turned off as a one-time latch, so the win screen is started once.
         if (this._InputScr != null && this._InputScr.isTouchEnable)
@@ -382,10 +381,10 @@ public class UIHandler : MonoBehaviour
             // scaled, it waits 0.5.
             if (Time.timeScale == 1f)
             {
-                base.StartCoroutine(UIHandler.Instance.ShowLevelComplete(4f));
+                StartCoroutine(UIHandler.Instance.ShowLevelComplete(4f));
                 return;
             }
-            base.StartCoroutine(UIHandler.Instance.ShowLevelComplete(0.5f));
+            StartCoroutine(UIHandler.Instance.ShowLevelComplete(0.5f));
         }
     }
 
@@ -410,22 +409,16 @@ public class UIHandler : MonoBehaviour
     /// </summary>
     public void SetTargetMeter(float percentageTarget)
     {
-        float num = this._TargetMeterBar.anchoredPosition.x - this._TargetMeterBar.rect.width / 2f;
-        float num2 = this._TargetMeterBar.rect.width;
-        float num3 = num + num2 * percentageTarget;
-        Debug.Log("Target: " + num3);
-        this._TargetMeter.anchoredPosition = new Vector2(num3, this._TargetMeter.anchoredPosition.y);
+        float barLeft = this._TargetMeterBar.anchoredPosition.x - this._TargetMeterBar.rect.width / 2f;
+        float barWidth = this._TargetMeterBar.rect.width;
+        float targetX = barLeft + barWidth * percentageTarget;
+        Debug.Log("Target: " + targetX);
+        this._TargetMeter.anchoredPosition = new Vector2(targetX, this._TargetMeter.anchoredPosition.y);
     }
 
     private void UpdateCarTargetText()
     {
-        this.txt_CarHitTarget.text = string.Concat(new object[]
-        {
-            string.Empty,
-            this.totalAIHit,
-            "/",
-            LevelData.Instance.iTrashCarCount
-        });
+        this.txt_CarHitTarget.text = string.Empty + this.totalAIHit + "/" + LevelData.Instance.iTrashCarCount;
     }
 
     public void OnHittingAI()
@@ -452,9 +445,8 @@ public class UIHandler : MonoBehaviour
         this.CurrentHitVal += HitVal;
         // The fraction of total hit value done so far. For example, 150 out of 600 fills the meter
         // to 0.25. If no total has been reported, the division by zero gives infinity or NaN.
-        float num = (float)this.CurrentHitVal * 1f / (float)this.totalHitVal;
-        this._damagedVal = num;
-        this._DamageMeter.fillAmount = num;
+        this._damagedVal = this.CurrentHitVal * 1f / this.totalHitVal;
+        this._DamageMeter.fillAmount = this._damagedVal;
         UpdateTargetAnimation(HitVal);
         this.CheckForLevelComplete();
     }
@@ -500,7 +492,7 @@ public class UIHandler : MonoBehaviour
         }
         if (this._damagedVal < LevelData.Instance._damageRequired)
         {
-            base.StartCoroutine(this.ShowLevelFail(1f));
+            StartCoroutine(this.ShowLevelFail(1f));
         }
     }
 
@@ -511,7 +503,7 @@ public class UIHandler : MonoBehaviour
         // The level reward is half the hit points, rounded up. For example, 151 gives 76.
         GameConfigs2018.rewardForThisLevel =  Mathf.CeilToInt(CurrentHitVal * 0.5f);
         yield return new WaitForSeconds(0.1f);
-        ExternalInterfaceHandler.Instance.OnAdsRelatedCalls(eADS_STATE.LevelComplete, StaticVariables.iCurrentLevel, new ExternalInterfaceHandler.ExternalInterfaceCallBack(OnInAppSuccess));
+        ExternalInterfaceHandler.Instance.OnAdsRelatedCalls(eADS_STATE.LevelComplete, StaticVariables.iCurrentLevel, OnInAppSuccess);
 
         Time.timeScale = 1f;
         
@@ -528,14 +520,11 @@ public class UIHandler : MonoBehaviour
         this.obj_LevelComplete.SetActive(true);
         this.obj_GameUI.SetActive(false);
         this.obj_HUD.SetActive(false);
-        int val = CurrentHitVal;
-
         // Damage percent is rounded up. For example, 151 out of 600 shows "26 %".
         _damageVal.text = string.Empty + Mathf.CeilToInt(CurrentHitVal / (totalHitVal * 1f) * 100) + " %";
 
-        _RewardVal.text = string.Empty + val;
-        base.StartCoroutine(this.obj_LevelComplete.GetComponent<PopUpAnimationHandler>().EntryAnimation(eGameState.LevelWin, 0f));
-        yield break;
+        _RewardVal.text = string.Empty + CurrentHitVal;
+        StartCoroutine(this.obj_LevelComplete.GetComponent<PopUpAnimationHandler>().EntryAnimation(eGameState.LevelWin, 0f));
     }
     public IEnumerator ShowDoubleReward(float delay = 0f)
     {
@@ -544,10 +533,8 @@ public class UIHandler : MonoBehaviour
         this.obj_DoubleReward.SetActive(true);
         this.obj_GameUI.SetActive(false);
         this.obj_HUD.SetActive(false);
-        int val = CurrentHitVal;
-        _RewardVal_Double.text = string.Empty + val;
-        base.StartCoroutine(this.obj_DoubleReward.GetComponent<PopUpAnimationHandler>().EntryAnimation(eGameState.DoubleRewards, 0f));
-        yield break;
+        _RewardVal_Double.text = string.Empty + CurrentHitVal;
+        StartCoroutine(this.obj_DoubleReward.GetComponent<PopUpAnimationHandler>().EntryAnimation(eGameState.DoubleRewards, 0f));
     }
 
     public IEnumerator CloseDoubleRewards(float delay = 0f)
@@ -556,7 +543,6 @@ public class UIHandler : MonoBehaviour
 
         this.obj_DoubleReward.SetActive(false);
         StaticVariables.mGameState = eGameState.LevelWin;
-        yield break;
     }
     public IEnumerator ShowLevelFail(float delay = 0f)
     {
@@ -578,47 +564,32 @@ public class UIHandler : MonoBehaviour
         _RewardVal_LF.text = string.Empty + val;
         // Failing still pays half the hit points in coins, rounded up.
         StaticVariables.iTotalCoins += val;
-        base.StartCoroutine(this.obj_LevelFail.GetComponent<PopUpAnimationHandler>().EntryAnimation(eGameState.LevelFailed, 0f));
+        StartCoroutine(this.obj_LevelFail.GetComponent<PopUpAnimationHandler>().EntryAnimation(eGameState.LevelFailed, 0f));
         ExternalInterfaceHandler.Instance.OnAdsRelatedCalls(eADS_STATE.LevelFailed, StaticVariables.iCurrentLevel , null);
-        yield break;
     }
 
     public void FadeIn()
     {
-        iTween.ValueTo(base.gameObject, iTween.Hash(new object[]
-        {
-            "from",
-            this.alphaVal,
-            "to",
-            1f,
-            "time",
-            0.25f,
-            "easetype",
-            iTween.EaseType.linear,
-            "onupdate",
-            "OnValueChange",
-            "onupdatetarget",
-            base.gameObject
-        }));
+        iTween.ValueTo(gameObject, iTween.Hash(
+                                          "from", this.alphaVal,
+                                          "to", 1f,
+                                          "time", 0.25f,
+                                          "easetype", iTween.EaseType.linear,
+                                          "onupdate", "OnValueChange",
+                                          "onupdatetarget", gameObject
+                                          ));
     }
 
     public void FadeOut()
     {
-        iTween.ValueTo(base.gameObject, iTween.Hash(new object[]
-        {
-            "from",
-            this.alphaVal,
-            "to",
-            0f,
-            "time",
-            0.25f,
-            "easetype",
-            iTween.EaseType.linear,
-            "onupdate",
-            "OnValueChange",
-            "onupdatetarget",
-            base.gameObject
-        }));
+        iTween.ValueTo(gameObject, iTween.Hash(
+                                          "from", this.alphaVal,
+                                          "to", 0f,
+                                          "time", 0.25f,
+                                          "easetype", iTween.EaseType.linear,
+                                          "onupdate", "OnValueChange",
+                                          "onupdatetarget", gameObject
+                                          ));
     }
 
     /// <summary>
