@@ -36,33 +36,32 @@ public class Gradient : BaseMeshEffect {
 		{
 		case Type.Vertical:
 			
-			float _MinX;
-			float _MaxX;
+			float _MinY;
+			float _MaxY;
 
-			// Min and max start from vertex 0, so the loop can skip it; despite their names, these
-			// hold y values.
-			_MinX = _VerticeList[0].position.y;
-			_MaxX = _VerticeList[0].position.y;
+			// Min and max start from vertex 0, so the loop can skip it.
+			_MinY = _VerticeList[0].position.y;
+			_MaxY = _VerticeList[0].position.y;
 			
-			float _CurrentX =0; 
+			float _CurrentY =0; 
 
 			for (int i = (_VerticeCount - 1); i >= 1; --i)
 			{
-				_CurrentX = (float)_VerticeList[i].position.y;
+				_CurrentY = _VerticeList[i].position.y;
 				
-				if (_CurrentX > _MaxX)
+				if (_CurrentY > _MaxY)
 				{
-					_MaxX = (float)_CurrentX;
+					_MaxY = _CurrentY;
 				}
-				else if (_CurrentX < _MinX)
+				else if (_CurrentY < _MinY)
 				{
-					_MinX = (float)_CurrentX;
+					_MinY = _CurrentY;
 				}
 			}
 			
 			// Maps positions to 0..1; for y from -50 to 50 this is 0.01, so y = 0 gives 0.5 minus
 			// Offset.
-			var _Part = 1 / (_MaxX - _MinX);
+			var _Part = 1 / (_MaxY - _MinY);
 
 			var _CurrentVert  = new UIVertex();
 
@@ -71,7 +70,7 @@ public class Gradient : BaseMeshEffect {
 				helper.PopulateUIVertex(ref _CurrentVert, i);
 				// Color32.Lerp clamps t to 0..1, so an Offset near ±1.5 pushes the whole element
 				// toward one colour; the bottom takes EndColor and the top takes StartColor.
-				_CurrentVert.color = Color32.Lerp(EndColor, StartColor, _Part *(_CurrentVert.position.y-_MinX)-Offset);
+				_CurrentVert.color = Color32.Lerp(EndColor, StartColor, _Part *(_CurrentVert.position.y-_MinY)-Offset);
 				helper.SetUIVertex(_CurrentVert, i);
 			}
 
@@ -79,29 +78,29 @@ public class Gradient : BaseMeshEffect {
 		case Type.Horizontal:
 			
 			float _MinXV;
-			float _MaxCurrentV;
+			float _MaxXV;
 			
 			// Same as the vertical case, but measured along x, with the left edge taking EndColor.
 			_MinXV = _VerticeList[0].position.x;
-			_MaxCurrentV = _VerticeList[0].position.x;
+			_MaxXV = _VerticeList[0].position.x;
 			
 			float _CurrentXV =0; 
 			
 			for (int i = (_VerticeCount - 1); i >= 1; --i)
 			{
-				_CurrentXV = (float)_VerticeList[i].position.x;
+				_CurrentXV = _VerticeList[i].position.x;
 				
-				if (_CurrentXV > _MaxCurrentV)
+				if (_CurrentXV > _MaxXV)
 				{
-					_MaxCurrentV = (float)_CurrentXV;
+					_MaxXV = _CurrentXV;
 				}
 				else if (_CurrentXV < _MinXV)
 				{
-					_MinXV = (float)_CurrentXV;
+					_MinXV = _CurrentXV;
 				}
 			}
 			
-			var _PartV = 1 / (_MaxCurrentV - _MinXV);
+			var _PartV = 1 / (_MaxXV - _MinXV);
 			
 			var _CurrentVertV  = new UIVertex();
 			
