@@ -311,8 +311,7 @@ public class ExternalInterfaceHandler : MonoBehaviour
     /// </summary>
     public virtual string getStringForBuyButtons(int buttonId)
     {
-        string discription = "Buy";
-        return discription;
+        return "Buy";
     }
     /// <summary>
     /// Any state without its own branch gets "Buy".

@@ -21,7 +21,7 @@ public class FeedBackPopup : MonoBehaviour {
         {
             if (_instance == null)
             {
-                _instance = FindObjectOfType<FeedBackPopup>() as FeedBackPopup;
+                _instance = FindObjectOfType<FeedBackPopup>();
             }
 
             return _instance;
