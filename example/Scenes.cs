@@ -245,7 +245,7 @@ public static class Scenes
         title.AddComponent<Gradient>();
         GameObject[] b = Buttons(menu, click, "Play", "Settings", "Store", "LB", "Ach", "Rate", "MoreGames");
         mh.btn_Rate = b[5];
-        Label("Badge", b[6], "").gameObject.AddComponent<UpdateMoregamesCount>();
+        Label("Badge", b[6], "").gameObject.AddComponent<UpdateMoreGamesCount>();
         Btn<subscribeButton>("Subscribe", menu, s => s.SubscribeClick);
         GameObject taskBtn = Btn("Task", menu, () => Tasksetup.mee.openPopupOfTask());
         MenuAnimationHandler slide = menu.AddComponent<MenuAnimationHandler>();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class UpdateMoregamesCount : MonoBehaviour {
+public class UpdateMoreGamesCount : MonoBehaviour {
     public Text _CountText;
     /// <summary>
     /// Refreshes the count each time the object is enabled; it falls back to a Text on the same
