@@ -1,4 +1,4 @@
-// Jobs 8-13 (daily bonus, free coins video, page ads, level selection, garage, match) and the rules they rest on.
+// Daily bonus, free coins video, page ads, level selection, garage and match, and the rules they rest on.
 using System;
 using System.Linq;
 using Prime31;
@@ -65,7 +65,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job8_DailyBonus()
+    public void DailyBonusClaimPaysTheDaysCoins()
     {
         Boot();
         Assert.True(Shown("DailyBonus/Day1"));
@@ -77,7 +77,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job9_FreeCoinsVideo()
+    public void FreeCoinsVideoPaysAndOffersADoubleVideo()
     {
         Boot();
         Do("click TopBar/Free500");
@@ -95,7 +95,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job10_PageAds()
+    public void EachPageShowsItsAdUntilNoAds()
     {
         Boot();
         Assert.Contains("showRotationAds_Start=menu", Printed);
@@ -112,7 +112,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job11_LevelSelection()
+    public void LevelSelectionScrollsUnlocksAndStartsALevel()
     {
         Boot();
         StaticVariables.iUnlockLevels = 6;
@@ -134,7 +134,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job12_Garage()
+    public void GarageShareUnlocksTheSecondCarAndPlays()
     {
         Boot();
         ToGarage();
@@ -150,7 +150,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job13_Match()
+    public void MatchIsWonByHitsAndDamage()
     {
         Boot();
         ToLevels();

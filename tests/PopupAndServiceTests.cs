@@ -1,4 +1,4 @@
-// Jobs 15, 16, 18, 20-28 (popups, services, UI effects, Android helpers) and the rules they rest on.
+// Popups, services, UI effects and Android helpers, and the rules they rest on.
 using System;
 using System.Reflection;
 using UnityEngine;

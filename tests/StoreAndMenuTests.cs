@@ -1,4 +1,4 @@
-// Boot, menu, loading, sound, Play Games, store, prices, level-complete reward, gift and promo code (jobs 1-7, 14, 17, 19) and their rules.
+// Boot, menu, loading, sound, Play Games, store, prices, level-complete reward, gift and promo code, and their rules.
 using System.Collections.Generic;
 using System.Reflection;
 using Prime31;
