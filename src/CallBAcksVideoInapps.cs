@@ -55,7 +55,7 @@ public class CallBAcksVideoInapps : MonoBehaviour
 			Debug.Log("Removed Ads.done.");
 			PlayerPrefs.SetString(GameConfigs2018.NoAdsDone, "true");
 			MyAdsManager.Instance.NoAdsSuccess();
-		}else if (purchase.productId == GameConfigs2018.mee.inappIds_All[UpgradeInapp_Original_Index] || purchase.productId == GameConfigs2018.mee.inappIds_All[UpgradeInapp_backInapp_Index])
+		}else if (purchase.productId == GameConfigs2018.mee.inappIds_All[1] || purchase.productId == GameConfigs2018.mee.inappIds_All[UpgradeInapp_backInapp_Index])
 		{
 			unlockflags= true;
 			MyAdsManager.Instance.InAppSuccess_Upgrades();
